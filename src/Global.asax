@@ -1,0 +1,1 @@
+<%@ Application Inherits="TelerikEditDoubleEntry.MvcApplication" Language="C#" %>
