@@ -39,7 +39,7 @@
         }
 
         // One row per item: its key, a field for the editable column, and save and delete buttons.
-        function draw(id, rows, controller, key, column, redraw, extra) {
+        function draw(id, rows, controller, query, key, column, redraw, extra) {
             var table = document.getElementById(id);
             table.innerHTML = '<tr><th>' + key + '</th><th>' + column + '</th><th></th></tr>';
             rows.forEach(function (row) {
@@ -48,7 +48,7 @@
                 var text = tr.insertCell().appendChild(document.createElement('input'));
                 text.value = row[column];
                 var cell = tr.insertCell();
-                var suffix = '/' + row[key] + (controller == '/Order' ? query() : '');
+                var suffix = '/' + row[key] + query;
                 button(cell, 'Save', function () {
                     var fields = {};
                     fields[key] = row[key];
@@ -61,7 +61,7 @@
         }
 
         function customers(rows) {
-            draw('customers', rows, '/Home', 'ID', 'Name', customers, function (cell, row) {
+            draw('customers', rows, '/Home', '', 'ID', 'Name', customers, function (cell, row) {
                 button(cell, 'Orders', function () {
                     document.getElementById('custID').textContent = row.ID;
                     document.getElementById('orderGrid').hidden = false;
@@ -71,7 +71,7 @@
         }
 
         function orders(rows) {
-            draw('orders', rows, '/Order', 'OrderID', 'Description', orders);
+            draw('orders', rows, '/Order', query(), 'OrderID', 'Description', orders);
         }
 
         post('/Home/Select', {}, customers);
