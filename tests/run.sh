@@ -42,6 +42,11 @@ check "order update" '{"Data":[{"OrderID":1,"Description":"c","CustomerID":2}],"
 check "order delete" '{"Data":[],"Total":0}' -X POST "$u/Order/Delete/1?custID=2"
 check "order delete keeps others" '{"Data":[{"OrderID":2,"Description":"b","CustomerID":3}],"Total":1}' "$u/Order/Select?custID=3"
 
+# deleting a customer deletes its orders, so none are left for a customer that gets its ID again
+curl -s -b "$jar" -c "$jar" -d Description=d "$u/Order/Insert?custID=2" -o /dev/null
+curl -s -b "$jar" -c "$jar" -X POST $u/Home/Delete/2 -o /dev/null
+check "customer delete takes its orders" '{"Data":[],"Total":0}' "$u/Order/Select?custID=2"
+
 # another browser session has its own, empty lists
 jar=$other check "other session's customers" '{"Data":[],"Total":0}' $u/Home/Select
 jar=$other check "other session's orders" '{"Data":[],"Total":0}' "$u/Order/Select?custID=3"

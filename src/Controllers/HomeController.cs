@@ -67,6 +67,10 @@ namespace TelerikEditDoubleEntry.Controllers
             var repo = new CustomerRepository();
             repo.Delete(id);
 
+            // The customer's orders go too, so a customer that later gets the reused ID starts with none.
+            var orders = new OrderRepository();
+            orders.All(id).ForEach(o => orders.Delete(o.OrderID));
+
             return View(PopulateCustomers());
         }
 

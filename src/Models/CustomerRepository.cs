@@ -56,8 +56,11 @@ namespace TelerikEditDoubleEntry.Models
         public void Update(Customer cust)
         {
             var c = Customers.Find(p => p.ID == cust.ID);
-            // Only Name is copied; the stored ID stays.
-            c.Name = cust.Name;
+            // Only Name is copied; the stored ID stays. An ID no longer in the list changes nothing.
+            if (c != null)
+            {
+                c.Name = cust.Name;
+            }
         }
 
         public void Delete(int id)

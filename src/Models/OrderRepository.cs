@@ -48,8 +48,11 @@ namespace TelerikEditDoubleEntry.Models
         public void Update(Order ord)
         {
             var o = Orders.Find(p => p.OrderID == ord.OrderID);
-            // Only Description is copied; CustomerID and OrderID stay as stored.
-            o.Description = ord.Description;
+            // Only Description is copied; CustomerID and OrderID stay as stored. An ID no longer in the list changes nothing.
+            if (o != null)
+            {
+                o.Description = ord.Description;
+            }
         }
 
         public void Delete(int id)
