@@ -8,7 +8,7 @@ log=$(mktemp) jar=$(mktemp) other=$(mktemp)
 ./start.sh > "$log" 2>&1 &
 app=$!
 trap 'kill $app; wait $app; rm -f "$log" "$jar" "$other"' EXIT
-for i in $(seq 120); do curl -sf -o /dev/null $u/Home/About && break; sleep 1; done || cat "$log"
+for i in $(seq 120); do curl -sf -o /dev/null $u/Home/About && break; sleep 1; done
 pass=0 fail=0
 
 # check NAME TEXT CURL-ARGS...: passes when the answer holds TEXT.
@@ -52,4 +52,5 @@ jar=$other check "other session's customers" '{"Data":[],"Total":0}' $u/Home/Sel
 jar=$other check "other session's orders" '{"Data":[],"Total":0}' "$u/Order/Select?custID=3"
 
 echo "$pass passed, $fail failed"
-[ $fail -eq 0 ]
+# a failed run shows the host's log, which tells why the application did not start or answer
+[ $fail -eq 0 ] || { cat "$log"; false; }
